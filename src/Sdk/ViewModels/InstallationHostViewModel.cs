@@ -30,6 +30,7 @@ public partial class InstallationHostViewModel(string packageName, string packag
     {
         Error = null;
         IsProgressVisible = true;
+        InstallationProgress = 0;
         try
         {
             using var archive = ZipFile.OpenRead(packageFile);
